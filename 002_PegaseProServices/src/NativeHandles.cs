@@ -138,11 +138,11 @@ public struct DocInsertDialogHandle
 /// Same move-only handle pattern, visible only inside this assembly.
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct AuxiliaryHandle
+internal struct ApplicationHandle
 {
     private int value;
 
-    public static unsafe void MoveAssign(AuxiliaryHandle* target, AuxiliaryHandle* source)
+    public static unsafe void MoveAssign(ApplicationHandle* target, ApplicationHandle* source)
     {
         if (target != null)
         {
