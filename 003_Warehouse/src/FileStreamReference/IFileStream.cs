@@ -4,7 +4,7 @@ namespace Warehouse.FileStreamReference {
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.ServiceModel.ServiceContractAttribute(ConfigurationName="FileStreamReference.IFileStream")]
-    internal interface IFileStream {
+    public interface IFileStream {
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IFileStream/GetPath", ReplyAction="http://tempuri.org/IFileStream/GetPathResponse")]
         string GetPath();
