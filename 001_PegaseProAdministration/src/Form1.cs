@@ -8,6 +8,7 @@ using System.Linq;
 using System.Security.Principal;
 using System.ServiceModel;
 using System.Windows.Forms;
+using Warehouse.FileStreamReference;
 
 namespace PegaseProAdministration
 {

@@ -3,7 +3,7 @@ namespace PegaseProAdministration.ServiceReference {
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    public class FileStreamClient : System.ServiceModel.ClientBase<PegaseProAdministration.ServiceReference.IFileStream>, PegaseProAdministration.ServiceReference.IFileStream {
+    public class FileStreamClient : System.ServiceModel.ClientBase<Warehouse.FileStreamReference.IFileStream>, Warehouse.FileStreamReference.IFileStream {
         
         public FileStreamClient() {
         }
