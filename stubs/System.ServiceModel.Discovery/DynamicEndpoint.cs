@@ -13,10 +13,10 @@ namespace System.ServiceModel.Discovery
         /// <summary>
         /// Stands until a channel factory over the endpoint opens and finds the real address.
         /// </summary>
-        private const string UnresolvedAddress = "http://schemas.microsoft.com/discovery/dynamic";
+        private const string PendingAddress = "http://schemas.microsoft.com/discovery/dynamic";
 
         public DynamicEndpoint(ContractDescription contract, Binding binding)
-            : base(contract, binding, new EndpointAddress(UnresolvedAddress))
+            : base(contract, binding, new EndpointAddress(PendingAddress))
         {
             Behaviors.Add(new DynamicEndpointBehavior());
         }

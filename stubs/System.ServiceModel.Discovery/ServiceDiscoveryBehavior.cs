@@ -24,14 +24,26 @@ namespace System.ServiceModel.Discovery
         }
 
         /// <summary>
-        /// The framework closes a Stream that an operation returns once the reply is sent; Mono
-        /// leaves it open, so the published hosts get the framework's behaviour here.
+        /// Where Mono's hosting differs from the framework's, the published hosts get the
+        /// framework's behaviour here: a Stream that an operation returns is closed once the reply
+        /// is sent (Mono leaves it open), and an unconfigured throttle has the framework's 4.x
+        /// defaults (Mono keeps the 3.5 ones, ten sessions at a time).
         /// </summary>
         public void ApplyDispatchBehavior(ServiceDescription serviceDescription, ServiceHostBase serviceHostBase)
         {
             foreach (DispatchOperation operation in serviceHostBase.ChannelDispatchers.OfType<ChannelDispatcher>()
                 .SelectMany(channel => channel.Endpoints).SelectMany(endpoint => endpoint.DispatchRuntime.Operations))
                 operation.Invoker = new StreamClosingInvoker(operation.Invoker);
+
+            if (serviceDescription.Behaviors.Find<ServiceThrottlingBehavior>() != null)
+                return;
+            IServiceBehavior throttling = new ServiceThrottlingBehavior
+            {
+                MaxConcurrentCalls = 16 * Environment.ProcessorCount,
+                MaxConcurrentSessions = 100 * Environment.ProcessorCount,
+                MaxConcurrentInstances = 116 * Environment.ProcessorCount
+            };
+            throttling.ApplyDispatchBehavior(serviceDescription, serviceHostBase);
         }
 
         /// <summary>
