@@ -2,7 +2,7 @@
 # Builds, tests and starts the parts under Mono, with the stand-ins of stubs/ in place.
 #   ./run.sh build                  the stand-ins in stubs/ and every project of Backend.sln
 #   ./run.sh test                   build, then run the tests (needs an X display: DISPLAY or xvfb-run)
-#   ./run.sh service                start WarehouseService in the foreground (as mono-service runs it)
+#   ./run.sh service                start WarehouseService in the foreground (stubs' ServiceRunner, as mono-service)
 #   ./run.sh stop                   stop it: OnStop closes both hosts
 #   ./run.sh admin                  start the administration tool (needs an X display)
 #   ./run.sh warehouse-example ARGS run the Warehouse library's example
@@ -28,7 +28,7 @@ case "$command" in
     dotnet test "$here/tests/Tests.csproj" --no-build -nologo
     ;;
   service)
-    exec mono-service --debug -l:"$lock" -d:"$(out 004_WarehouseService)" WarehouseService.exe
+    exec mono "$stubs/ServiceRunner.exe" -l:"$lock" -d:"$(out 004_WarehouseService)" WarehouseService.exe
     ;;
   stop)
     pid=$(cat "$lock")

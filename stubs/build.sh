@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
-# Builds the native stand-ins into stubs/bin; the System.ServiceModel.Discovery stand-in is
-# built there by dotnet build, with the solution.
+# Builds the native stand-ins into stubs/bin; the managed ones (System.ServiceModel.Discovery,
+# ServiceRunner) are built there by dotnet build, with the solution.
 set -euo pipefail
 cd "$(dirname "$0")"
 mkdir -p bin

@@ -1,32 +1,38 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.ServiceModel.Discovery;
 using System.Threading;
 using Xunit;
 
 namespace Tests
 {
     /// <summary>
-    /// WarehouseService started as mono-service starts it (Program, then Service1.OnStart), and
-    /// stopped as the service manager stops it (SIGTERM, then Service1.OnStop).
+    /// WarehouseService started as run.sh starts it (Program, then Service1.OnStart, in the
+    /// ServiceRunner stand-in for mono-service), and stopped as it stops it (SIGTERM, then
+    /// Service1.OnStop).
     /// </summary>
     public sealed class WarehouseServiceProcess : IDisposable
     {
-        private static readonly string ServiceFolder = Path.GetFullPath(Path.Combine(
-            AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "004_WarehouseService", "bin",
-            new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory).Parent.Name, "net48"));
+        private static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
+        private static readonly string Stubs = Path.Combine(Root, "stubs", "bin");
+        private static readonly string ServiceFolder = Path.Combine(Root, "004_WarehouseService", "bin",
+            new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory).Parent.Name, "net48");
 
         private readonly string _lockFile = Path.Combine(Path.GetTempPath(), "WarehouseService.tests." + Guid.NewGuid().ToString("N") + ".lock");
         private Process _process;
 
         public WarehouseServiceProcess()
         {
+            // Mono's own System.ServiceModel.Discovery would probe by multicast: only the stand-in may run.
+            if (Path.GetDirectoryName(typeof(DynamicEndpoint).Assembly.Location) != Stubs)
+                throw new InvalidOperationException("Run the tests by ./run.sh test, which puts the stand-ins of stubs/bin on MONO_PATH.");
             Start();
         }
 
         public void Start()
         {
-            _process = Process.Start(new ProcessStartInfo("mono-service", string.Format("--debug -l:{0} -d:{1} WarehouseService.exe", _lockFile, ServiceFolder))
+            _process = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" -l:{1} -d:\"{2}\" WarehouseService.exe", Path.Combine(Stubs, "ServiceRunner.exe"), _lockFile, ServiceFolder))
             {
                 UseShellExecute = false
             });
@@ -41,6 +47,12 @@ namespace Tests
                 }
                 catch (Exception) when (DateTime.UtcNow < deadline && !_process.HasExited)
                 {
+                }
+                catch (Exception)
+                {
+                    if (!_process.HasExited)
+                        _process.Kill();
+                    throw;
                 }
             }
         }
