@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.IO;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -70,7 +69,21 @@ namespace Tests
             string shared = "/srv/shared-" + Guid.NewGuid().ToString("N");
             string changed = shared + "-changed";
             string acquisition = " /data/acquire " + Guid.NewGuid().ToString("N");
+            // The shared path is the machine's own setting: put back what was there.
+            string original = new Client().ReadString(SharedPath);
             new Client().WriteString(SharedPath, shared);
+            try
+            {
+                LoadAndSave(shared, changed, acquisition);
+            }
+            finally
+            {
+                new Client().WriteString(SharedPath, original ?? string.Empty);
+            }
+        }
+
+        private static void LoadAndSave(string shared, string changed, string acquisition)
+        {
             string personalFolder = Member<string>(null, "PersonalFolder");
 
             WithForm(form =>
