@@ -50,12 +50,12 @@ namespace ServiceRunner
     {
         public int Run(string assembly)
         {
+            const string group = "system.serviceModel";
             var map = new ExeConfigurationFileMap { ExeConfigFilename = assembly + ".config" };
-            ConfigurationSectionGroup serviceModel = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None)
-                .GetSectionGroup("system.serviceModel");
+            ConfigurationSectionGroup serviceModel = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None).GetSectionGroup(group);
             if (serviceModel != null)
                 foreach (string section in serviceModel.Sections.Keys)
-                    ConfigurationManager.GetSection(serviceModel.SectionGroupName + "/" + section);
+                    ConfigurationManager.GetSection(group + "/" + section);
 
             // ServiceBase.Run hands the services to this hook, as it does to mono-service's.
             FieldInfo hook = typeof(ServiceBase).GetField("RunService", BindingFlags.Static | BindingFlags.NonPublic);
