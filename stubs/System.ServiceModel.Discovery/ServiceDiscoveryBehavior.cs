@@ -5,6 +5,8 @@
 // over it opens. Only what the project's code and configs use is here.
 using System;
 using System.Collections.ObjectModel;
+using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -127,8 +129,8 @@ namespace System.ServiceModel.Discovery
     }
 
     /// <summary>
-    /// One folder per contract under the temp folder, one empty file per published address, the
-    /// address being the file's (escaped) name.
+    /// One folder per contract under the temp folder, one file per published address, the address
+    /// being the file's (escaped) name and the publishing process's id its content.
     /// </summary>
     internal static class Registry
     {
@@ -145,7 +147,7 @@ namespace System.ServiceModel.Discovery
         internal static void Publish(ServiceEndpoint endpoint)
         {
             Directory.CreateDirectory(Folder(endpoint.Contract));
-            File.WriteAllText(Entry(endpoint), string.Empty);
+            File.WriteAllText(Entry(endpoint), Process.GetCurrentProcess().Id.ToString(CultureInfo.InvariantCulture));
         }
 
         internal static void Withdraw(ServiceEndpoint endpoint)
@@ -154,13 +156,28 @@ namespace System.ServiceModel.Discovery
         }
 
         /// <summary>
-        /// The address published last for the contract, or null when none is.
+        /// The address published last for the contract by a process that still runs (one that was
+        /// killed could not withdraw its addresses), or null when there is none.
         /// </summary>
         internal static Uri Find(ContractDescription contract)
         {
             var folder = new DirectoryInfo(Folder(contract));
-            FileInfo newest = folder.Exists ? folder.GetFiles().OrderByDescending(file => file.LastWriteTimeUtc).FirstOrDefault() : null;
+            FileInfo newest = folder.Exists
+                ? folder.GetFiles().OrderByDescending(file => file.LastWriteTimeUtc).FirstOrDefault(IsRunning)
+                : null;
             return newest == null ? null : new Uri(Uri.UnescapeDataString(newest.Name));
+        }
+
+        private static bool IsRunning(FileInfo entry)
+        {
+            try
+            {
+                return !Process.GetProcessById(int.Parse(File.ReadAllText(entry.FullName), CultureInfo.InvariantCulture)).HasExited;
+            }
+            catch (Exception e) when (e is ArgumentException || e is FormatException || e is IOException)
+            {
+                return false;
+            }
         }
     }
 
