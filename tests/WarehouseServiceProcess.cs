@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.ServiceModel.Discovery;
+using System.Text;
 using System.Threading;
 using Xunit;
 
@@ -32,10 +33,18 @@ namespace Tests
 
         public void Start()
         {
-            _process = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" -l:{1} -d:\"{2}\" WarehouseService.exe", Path.Combine(Stubs, "ServiceRunner.exe"), _lockFile, ServiceFolder))
+            var log = new StringBuilder();
+            _process = new Process
             {
-                UseShellExecute = false
-            });
+                StartInfo = new ProcessStartInfo("mono", string.Format("\"{0}\" -l:{1} -d:\"{2}\" WarehouseService.exe", Path.Combine(Stubs, "ServiceRunner.exe"), _lockFile, ServiceFolder))
+                {
+                    UseShellExecute = false,
+                    RedirectStandardOutput = true
+                }
+            };
+            _process.OutputDataReceived += (sender, e) => { lock (log) log.AppendLine(e.Data); };
+            _process.Start();
+            _process.BeginOutputReadLine();
             // Ready once both services answer through discovery.
             for (var deadline = DateTime.UtcNow.AddSeconds(60); ; Thread.Sleep(250))
             {
@@ -48,11 +57,12 @@ namespace Tests
                 catch (Exception) when (DateTime.UtcNow < deadline && !_process.HasExited)
                 {
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
                     if (!_process.HasExited)
                         _process.Kill();
-                    throw;
+                    lock (log)
+                        throw new InvalidOperationException("WarehouseService did not come up; it wrote:\n" + log, e);
                 }
             }
         }
