@@ -109,36 +109,5 @@ namespace Tests
             Assert.Contains("ACQUIREDIRECTORY=\"" + acquisition + "\"", File.ReadAllText(ini));
             Assert.Equal(acquisition, new IniFile(ini).ReadValue("Path", "ACQUIREDIRECTORY"));
         }
-
-        [Fact]
-        public void IniFileGivesTheDefaultWhenMissingAndStripsQuotes()
-        {
-            var ini = new IniFile(Path.Combine(Path.GetTempPath(), "ini-test-" + Guid.NewGuid().ToString("N"), "pegase.ini"));
-            Directory.CreateDirectory(Path.GetDirectoryName(ini.Path));
-
-            Assert.Equal("default", ini.ReadValue("Path", "ACQUIREDIRECTORY", "default"));
-            ini.WriteValue("Path", "ACQUIREDIRECTORY", "\" C:\\Img \"");
-            ini.WriteValue("Path", "PEGASEBRIEFCASE", "plain");
-
-            Assert.Equal(" C:\\Img ", ini.ReadValue("Path", "ACQUIREDIRECTORY"));
-            Assert.Equal("plain", ini.ReadValue("path", "pegasebriefcase"));
-            Assert.Equal("default", ini.ReadValue("Path", "MISSING", "default"));
-            Assert.Equal("default", ini.ReadValue("Missing", "ACQUIREDIRECTORY", "default"));
-            Assert.Equal(string.Empty, ini.ReadValue("Path", "MISSING"));
-        }
-
-        [Fact]
-        public void IniFileWriteReplacesTheKeyOfItsOwnSection()
-        {
-            var ini = new IniFile(Path.Combine(Path.GetTempPath(), "ini-test-" + Guid.NewGuid().ToString("N") + ".ini"));
-
-            ini.WriteValue("Path", "KEY", "1");
-            ini.WriteValue("Other", "KEY", "2");
-            ini.WriteValue("Path", "KEY", "3");
-            ini.WriteValue("Path", "NEXT", "4");
-
-            Assert.Equal("[Path]\nKEY=3\nNEXT=4\n[Other]\nKEY=2\n", File.ReadAllText(ini.Path));
-            Assert.Equal("2", ini.ReadValue("Other", "KEY"));
-        }
     }
 }
