@@ -1,6 +1,10 @@
 using System;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
 using System.ServiceModel;
 using System.Text;
+using System.Threading;
 using Warehouse;
 using Xunit;
 
@@ -67,6 +71,53 @@ namespace Tests
             Assert.Equal("[\"y\"]", stringSet.GetItems(path));
             stringSet.Clear(path);
             Assert.Equal("[]", stringSet.GetItems(path));
+        }
+
+        [DllImport("libc")]
+        private static extern int readlink(string path, byte[] target, int size);
+
+        /// <summary>
+        /// The connections that this process holds: its file descriptors that are sockets.
+        /// </summary>
+        private static int OpenSockets()
+        {
+            var target = new byte[64];
+            return Directory.GetFileSystemEntries("/proc/self/fd").Count(fd =>
+            {
+                int length = readlink(fd, target, target.Length);
+                return length > 0 && Encoding.ASCII.GetString(target, 0, length).StartsWith("socket:", StringComparison.Ordinal);
+            });
+        }
+
+        [Fact]
+        public void CallsLeaveNoConnectionOpen()
+        {
+            var client = new Client();
+            var stringSet = new StringSet();
+            string path = NewPath();
+            // Connections that earlier tests left to the collector go first.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            int before = OpenSockets();
+
+            client.WriteString(path, "text");
+            client.ReadString(path);
+            client.WriteStream(path, new byte[] { 1, 2 });
+            client.ReadStream(path);
+            Assert.True(client.WriteStringAsync(path, "text").AsyncWaitHandle.WaitOne(Timeout));
+            Assert.True(client.ReadStringAsync(path).Wait(Timeout));
+            Assert.True(client.WriteStreamAsync(path, new byte[] { 1, 2 }).AsyncWaitHandle.WaitOne(Timeout));
+            Assert.True(client.ReadStreamAsync(path).Wait(Timeout));
+            stringSet.Add(path + ".set", "x");
+            stringSet.GetItems(path + ".set");
+            stringSet.Remove(path + ".set", "x");
+            stringSet.Clear(path + ".set");
+
+            // The async calls release theirs once their task is done.
+            for (var deadline = DateTime.UtcNow.AddSeconds(2); OpenSockets() > before && DateTime.UtcNow < deadline; Thread.Sleep(50))
+            {
+            }
+            Assert.Equal(before, OpenSockets());
         }
 
         [Fact]

@@ -25,7 +25,14 @@ namespace Warehouse
             {
                 var channelFactory = new ChannelFactory<IFileStream>(_dynamicEndpoint); 
                 var fileStream = channelFactory.CreateChannel();
-                return fileStream != null ? fileStream.ReadFrom(path) : null;
+                try
+                {
+                    return fileStream != null ? fileStream.ReadFrom(path) : null;
+                }
+                finally
+                {
+                    channelFactory.Release();
+                }
             }
             catch (Exception e)
             {
@@ -40,12 +47,20 @@ namespace Warehouse
             {
                 var channelFactory = new ChannelFactory<IFileStream>(_dynamicEndpoint); 
                 var fileStream = channelFactory.CreateChannel();
-                if (fileStream == null) return null;
-                fileStream.SetPath(path);
-                using (var memoryStream = new MemoryStream())
+                try
                 {
-                    fileStream.ReadStream().CopyTo(memoryStream, 32768);
-                    return memoryStream.ToArray();
+                    if (fileStream == null) return null;
+                    fileStream.SetPath(path);
+                    using (var memoryStream = new MemoryStream())
+                    using (var readStream = fileStream.ReadStream())
+                    {
+                        readStream.CopyTo(memoryStream, 32768);
+                        return memoryStream.ToArray();
+                    }
+                }
+                finally
+                {
+                    channelFactory.Release();
                 }
             }
             catch (Exception e)
@@ -61,9 +76,16 @@ namespace Warehouse
             {
                 var channelFactory = new ChannelFactory<IFileStream>(_dynamicEndpoint); 
                 var fileStream = channelFactory.CreateChannel();
-                if (fileStream == null) return false;
-                fileStream.WriteTo(path, stream);
-                return true;
+                try
+                {
+                    if (fileStream == null) return false;
+                    fileStream.WriteTo(path, stream);
+                    return true;
+                }
+                finally
+                {
+                    channelFactory.Release();
+                }
             }
             catch (Exception e)
             {
@@ -78,10 +100,17 @@ namespace Warehouse
             {
                 var channelFactory = new ChannelFactory<IFileStream>(_dynamicEndpoint); 
                 var fileStream = channelFactory.CreateChannel();
-                if (fileStream == null) return false;
-                fileStream.SetPath(path);
-                fileStream.WriteStream(new MemoryStream(stream));
-                return true;
+                try
+                {
+                    if (fileStream == null) return false;
+                    fileStream.SetPath(path);
+                    fileStream.WriteStream(new MemoryStream(stream));
+                    return true;
+                }
+                finally
+                {
+                    channelFactory.Release();
+                }
             }
             catch (Exception e)
             {
@@ -96,7 +125,15 @@ namespace Warehouse
             {
                 var channelFactory = new ChannelFactory<IFileStream>(_dynamicEndpoint);
                 var fileStream = channelFactory.CreateChannel();
-                return fileStream != null ? new TaskString(fileStream.ReadFromAsync(path)) : null;
+                try
+                {
+                    return fileStream != null ? new TaskString(channelFactory.ReleaseWhenDone(fileStream.ReadFromAsync(path))) : null;
+                }
+                catch (Exception)
+                {
+                    channelFactory.Abort();
+                    throw;
+                }
             }
             catch (Exception e)
             {
@@ -111,9 +148,17 @@ namespace Warehouse
             {
                 var channelFactory = new ChannelFactory<IFileStream>(_dynamicEndpoint); 
                 var fileStream = channelFactory.CreateChannel();
-                if (fileStream == null) return null;
-                fileStream.SetPath(path);
-                return new TaskStream(fileStream.ReadStreamAsync());
+                try
+                {
+                    if (fileStream == null) return null;
+                    fileStream.SetPath(path);
+                    return new TaskStream(channelFactory.ReleaseWhenDone(fileStream.ReadStreamAsync()));
+                }
+                catch (Exception)
+                {
+                    channelFactory.Abort();
+                    throw;
+                }
             }
             catch (Exception e)
             {
@@ -128,7 +173,15 @@ namespace Warehouse
             {
                 var channelFactory = new ChannelFactory<IFileStream>(_dynamicEndpoint); 
                 var fileStream = channelFactory.CreateChannel();
-                return fileStream != null ? fileStream.WriteToAsync(path, stream) : null;
+                try
+                {
+                    return fileStream != null ? channelFactory.ReleaseWhenDone(fileStream.WriteToAsync(path, stream)) : null;
+                }
+                catch (Exception)
+                {
+                    channelFactory.Abort();
+                    throw;
+                }
             }
             catch (Exception e)
             {
@@ -143,9 +196,17 @@ namespace Warehouse
             {
                 var channelFactory = new ChannelFactory<IFileStream>(_dynamicEndpoint); 
                 var fileStream = channelFactory.CreateChannel();
-                if (fileStream == null) return null;
-                fileStream.SetPath(path);
-                return fileStream.WriteStreamAsync(new MemoryStream(stream));
+                try
+                {
+                    if (fileStream == null) return null;
+                    fileStream.SetPath(path);
+                    return channelFactory.ReleaseWhenDone(fileStream.WriteStreamAsync(new MemoryStream(stream)));
+                }
+                catch (Exception)
+                {
+                    channelFactory.Abort();
+                    throw;
+                }
             }
             catch (Exception e)
             {

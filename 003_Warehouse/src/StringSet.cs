@@ -23,7 +23,14 @@ namespace Warehouse
             {
                 var channelFactory = new ChannelFactory<StringSetReference.IStringSet>(_dynamicEndpoint);
                 var stringSet = channelFactory.CreateChannel();
-                return stringSet?.Add(path, item) ?? false;
+                try
+                {
+                    return stringSet?.Add(path, item) ?? false;
+                }
+                finally
+                {
+                    channelFactory.Release();
+                }
             }
             catch (Exception e)
             {
@@ -38,7 +45,14 @@ namespace Warehouse
             {
                 var channelFactory = new ChannelFactory<StringSetReference.IStringSet>(_dynamicEndpoint);
                 var stringSet = channelFactory.CreateChannel();
-                stringSet?.Clear(path);
+                try
+                {
+                    stringSet?.Clear(path);
+                }
+                finally
+                {
+                    channelFactory.Release();
+                }
             }
             catch (Exception e)
             {
@@ -53,7 +67,14 @@ namespace Warehouse
             {
                 var channelFactory = new ChannelFactory<StringSetReference.IStringSet>(_dynamicEndpoint);
                 var stringSet = channelFactory.CreateChannel();
-                return stringSet != null ? stringSet.GetItems(path) : string.Empty;
+                try
+                {
+                    return stringSet != null ? stringSet.GetItems(path) : string.Empty;
+                }
+                finally
+                {
+                    channelFactory.Release();
+                }
             }
             catch (Exception e)
             {
@@ -68,7 +89,14 @@ namespace Warehouse
             {
                 var channelFactory = new ChannelFactory<StringSetReference.IStringSet>(_dynamicEndpoint);
                 var stringSet = channelFactory.CreateChannel();
-                return stringSet?.Remove(path, item) ?? false;
+                try
+                {
+                    return stringSet?.Remove(path, item) ?? false;
+                }
+                finally
+                {
+                    channelFactory.Release();
+                }
             }
             catch (Exception e)
             {

@@ -24,14 +24,21 @@ namespace Warehouse
 
         public int Id => Task?.Id ?? -1;
 
+        private byte[] _result;
+
+        /// <summary>
+        /// The stream is read once and closed; later reads get the same bytes.
+        /// </summary>
         public byte[] Result
         {
             get
             {
+                if (_result != null) return _result;
                 using (var memoryStream = new MemoryStream())
+                using (var stream = Task.Result)
                 {
-                    Task.Result.CopyTo(memoryStream, 32768);
-                    return memoryStream.ToArray();
+                    stream.CopyTo(memoryStream, 32768);
+                    return _result = memoryStream.ToArray();
                 }
             }
         }
