@@ -91,8 +91,9 @@ namespace PegaseProAdministration
 
                 new Process { StartInfo = processInfo }.Start();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -111,8 +112,9 @@ namespace PegaseProAdministration
 
                 new Process { StartInfo = processInfo }.Start();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -131,8 +133,9 @@ namespace PegaseProAdministration
 
                 new Process { StartInfo = processInfo }.Start();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -216,9 +219,19 @@ namespace PegaseProAdministration
                 // The shared path goes to the service only after a successful read at startup.
                 if (cmdModifySharedFolder.Enabled)
                 {
-                    IFileStream client = new ChannelFactory<IFileStream>("Dynamic").CreateChannel();
+                    var channelFactory = new ChannelFactory<IFileStream>("Dynamic");
+                    IFileStream client = channelFactory.CreateChannel();
 
-                    client?.WriteTo(SharedPath, textSharedFolderPath.Text);
+                    try
+                    {
+                        client?.WriteTo(SharedPath, textSharedFolderPath.Text);
+                        channelFactory.Close();
+                    }
+                    finally
+                    {
+                        // Closed already when the write went through.
+                        channelFactory.Abort();
+                    }
                 }
 
                 cmdSave.Enabled = false;
@@ -239,39 +252,49 @@ namespace PegaseProAdministration
             // Set first so the completed handler gets a string even when no channel is created.
             e.Result = string.Empty;
 
-            IFileStream client = new ChannelFactory<IFileStream>("Dynamic").CreateChannel();
+            var channelFactory = new ChannelFactory<IFileStream>("Dynamic");
+            IFileStream client = channelFactory.CreateChannel();
 
             if (client == null)
             {
                 return;
             }
 
-            var task = client.ReadFromAsync(SharedPath);
-
-            // Waits at most 100 × 120 ms, about 12 seconds, for the service. Each timeout advances
-            // the bar by one, which matches the Maximum of 100 set in Form1Load.
-            for (int i = 1; i <= 100; ++i)
+            try
             {
-                if (task.Wait(120))
+                var task = client.ReadFromAsync(SharedPath);
+
+                // Waits at most 100 × 120 ms, about 12 seconds, for the service. Each timeout advances
+                // the bar by one, which matches the Maximum of 100 set in Form1Load.
+                for (int i = 1; i <= 100; ++i)
                 {
-                    break;
+                    if (task.Wait(120))
+                    {
+                        break;
+                    }
+
+                    // Progress is reported only after a wait times out.
+                    var sdr = sender as BackgroundWorker;
+                    sdr?.ReportProgress(i);
                 }
 
-                // Progress is reported only after a wait times out.
-                var sdr = sender as BackgroundWorker;
-                sdr?.ReportProgress(i);
+                // Still running after the last wait counts as cancelled, so RunWorkerCompleted leaves
+                // Modify disabled. A faulted task is completed, and reading Result then throws, which
+                // arrives as e.Error.
+                if (task.IsCompleted)
+                {
+                    e.Result = task.Result;
+                    channelFactory.Close();
+                }
+                else
+                {
+                    e.Cancel = true;
+                }
             }
-
-            // Still running after the last wait counts as cancelled, so RunWorkerCompleted leaves
-            // Modify disabled. A faulted task is completed, and reading Result then throws, which
-            // arrives as e.Error.
-            if (task.IsCompleted)
+            finally
             {
-                e.Result = task.Result;
-            }
-            else
-            {
-                e.Cancel = true;
+                // Closed already when the read came back in time; one still waiting is dropped.
+                channelFactory.Abort();
             }
         }
 
