@@ -22,30 +22,35 @@ namespace WarehouseService
 
         public string ReadString()
         {
-            try
+            lock (ThisLock)
             {
-                IsolatedStorageFile store = IsolatedStorageFile.GetMachineStoreForAssembly();
-                using (var fileStream = new IsolatedStorageFileStream(Path, FileMode.Open, store))
+                try
                 {
-                    using (var streamReader = new StreamReader(fileStream))
+                    using (IsolatedStorageFile store = IsolatedStorageFile.GetMachineStoreForAssembly())
+                    using (var fileStream = new IsolatedStorageFileStream(Path, FileMode.Open, store))
                     {
-                        return streamReader.ReadToEnd();
-                    }
+                        using (var streamReader = new StreamReader(fileStream))
+                        {
+                            return streamReader.ReadToEnd();
+                        }
                             
+                    }
                 }
+                catch (FileNotFoundException) 
+                {
+                }
+                return null;
             }
-            catch (FileNotFoundException) 
-            {
-            }
-            return null;
         }
 
         public Stream ReadStream()
         {
             try
             {
-                IsolatedStorageFile store = IsolatedStorageFile.GetMachineStoreForAssembly();
-                return new IsolatedStorageFileStream(Path, FileMode.Open, store);
+                using (IsolatedStorageFile store = IsolatedStorageFile.GetMachineStoreForAssembly())
+                {
+                    return new IsolatedStorageFileStream(Path, FileMode.Open, store);
+                }
             }
             catch (FileNotFoundException)
             {
@@ -60,23 +65,29 @@ namespace WarehouseService
 
         public void WriteString(string stream)
         {
-            IsolatedStorageFile store = IsolatedStorageFile.GetMachineStoreForAssembly();
-            using (var fileStream = new IsolatedStorageFileStream(Path, FileMode.Create, store))
+            lock (ThisLock)
             {
-                using (var streamWriter = new StreamWriter(fileStream))
+                using (IsolatedStorageFile store = IsolatedStorageFile.GetMachineStoreForAssembly())
+                using (var fileStream = new IsolatedStorageFileStream(Path, FileMode.Create, store))
                 {
-                    streamWriter.Write(stream);
-                }
+                    using (var streamWriter = new StreamWriter(fileStream))
+                    {
+                        streamWriter.Write(stream);
+                    }
 
+                }
             }
         }
 
         public void WriteStream(Stream stream)
         {
-            IsolatedStorageFile store = IsolatedStorageFile.GetMachineStoreForAssembly();
-            using (var fileStream = new IsolatedStorageFileStream(Path, FileMode.Create, store))
+            lock (ThisLock)
             {
-                stream.CopyTo(fileStream);
+                using (IsolatedStorageFile store = IsolatedStorageFile.GetMachineStoreForAssembly())
+                using (var fileStream = new IsolatedStorageFileStream(Path, FileMode.Create, store))
+                {
+                    stream.CopyTo(fileStream);
+                }
             }
         }
 
@@ -86,7 +97,7 @@ namespace WarehouseService
             {
                 try
                 {
-                    IsolatedStorageFile store = IsolatedStorageFile.GetMachineStoreForAssembly();
+                    using (IsolatedStorageFile store = IsolatedStorageFile.GetMachineStoreForAssembly())
                     using (var fileStream = new IsolatedStorageFileStream(path, FileMode.Open, store))
                     {
                         using (var streamReader = new StreamReader(fileStream))
@@ -107,7 +118,7 @@ namespace WarehouseService
         {
             lock (ThisLock)
             {
-                IsolatedStorageFile store = IsolatedStorageFile.GetMachineStoreForAssembly();
+                using (IsolatedStorageFile store = IsolatedStorageFile.GetMachineStoreForAssembly())
                 using (var fileStream = new IsolatedStorageFileStream(path, FileMode.Create, store))
                 {
                     using (var streamWriter = new StreamWriter(fileStream))

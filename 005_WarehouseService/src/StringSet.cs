@@ -13,12 +13,13 @@ namespace WarehouseService
         {
             try
             {
-                var store = IsolatedStorageFile.GetMachineStoreForAssembly();
+                using (var store = IsolatedStorageFile.GetMachineStoreForAssembly())
                 using (var fileStream = new IsolatedStorageFileStream(path, FileMode.Open, store))
                 {
                     using (var streamReader = new StreamReader(fileStream))
                     {
-                        return JsonConvert.DeserializeObject<HashSet<string>>(streamReader.ReadToEnd());
+                        // An empty file, or one that holds null, is an empty set.
+                        return JsonConvert.DeserializeObject<HashSet<string>>(streamReader.ReadToEnd()) ?? new HashSet<string>();
                     }
                 }
             }
@@ -30,7 +31,7 @@ namespace WarehouseService
 
         private static void WriteCatalogs(string path, HashSet<string> catalogs)
         {
-            var store = IsolatedStorageFile.GetMachineStoreForAssembly();
+            using (var store = IsolatedStorageFile.GetMachineStoreForAssembly())
             using (var fileStream = new IsolatedStorageFileStream(path, FileMode.Create, store))
             {
                 using (var streamWriter = new StreamWriter(fileStream))
@@ -46,7 +47,7 @@ namespace WarehouseService
             {
                 try
                 {
-                    var store = IsolatedStorageFile.GetMachineStoreForAssembly();
+                    using (var store = IsolatedStorageFile.GetMachineStoreForAssembly())
                     using (var fileStream = new IsolatedStorageFileStream(path, FileMode.Open, store))
                     {
                         using (var streamReader = new StreamReader(fileStream))
