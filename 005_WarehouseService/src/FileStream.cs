@@ -22,25 +22,7 @@ namespace WarehouseService
 
         public string ReadString()
         {
-            lock (ThisLock)
-            {
-                try
-                {
-                    using (IsolatedStorageFile store = IsolatedStorageFile.GetMachineStoreForAssembly())
-                    using (var fileStream = new IsolatedStorageFileStream(Path, FileMode.Open, store))
-                    {
-                        using (var streamReader = new StreamReader(fileStream))
-                        {
-                            return streamReader.ReadToEnd();
-                        }
-                            
-                    }
-                }
-                catch (FileNotFoundException) 
-                {
-                }
-                return null;
-            }
+            return ReadFrom(Path);
         }
 
         public Stream ReadStream()
@@ -65,18 +47,7 @@ namespace WarehouseService
 
         public void WriteString(string stream)
         {
-            lock (ThisLock)
-            {
-                using (IsolatedStorageFile store = IsolatedStorageFile.GetMachineStoreForAssembly())
-                using (var fileStream = new IsolatedStorageFileStream(Path, FileMode.Create, store))
-                {
-                    using (var streamWriter = new StreamWriter(fileStream))
-                    {
-                        streamWriter.Write(stream);
-                    }
-
-                }
-            }
+            WriteTo(Path, stream);
         }
 
         public void WriteStream(Stream stream)
