@@ -28,7 +28,7 @@ case "$command" in
     dotnet test "$here/tests/Tests.csproj" --no-build -nologo
     ;;
   service)
-    exec mono "$stubs/ServiceRunner.exe" -l:"$lock" -d:"$(out 004_WarehouseService)" WarehouseService.exe
+    exec mono "$stubs/ServiceRunner.exe" -l:"$lock" -d:"$(out WarehouseService)" WarehouseService.exe
     ;;
   stop)
     pid=$(cat "$lock")
@@ -36,7 +36,7 @@ case "$command" in
     while kill -0 "$pid" 2>/dev/null; do sleep 0.2; done
     ;;
   admin)
-    cd "$(out 001_PegaseProAdministration)"
+    cd "$(out PegaseProAdministration)"
     exec mono PegaseProAdministration.exe
     ;;
   warehouse-example)

@@ -17,7 +17,7 @@ namespace Tests
     {
         private static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
         private static readonly string Stubs = Path.Combine(Root, "stubs", "bin");
-        private static readonly string ServiceFolder = Path.Combine(Root, "004_WarehouseService", "bin",
+        private static readonly string ServiceFolder = Path.Combine(Root, "WarehouseService", "bin",
             new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory).Parent.Name, "net48");
 
         private readonly string _lockFile = Path.Combine(Path.GetTempPath(), "WarehouseService.tests." + Guid.NewGuid().ToString("N") + ".lock");

@@ -1,6 +1,6 @@
 /*
- * Stand-in for the native document engine that 002's wrappers call (the engine is a host program
- * that is not here). It keeps a document's fields, writes a plain PGM image whose size follows
+ * Stand-in for the native document engine that PegaseProServices' wrappers call (the engine is a
+ * host program that is not here). It keeps a document's fields, writes a plain PGM image whose size follows
  * the scale and whose comment lines list the fields, and frees a handle on release.
  * Built by stubs/build.sh into stubs/bin/libdocengine.so.
  */
