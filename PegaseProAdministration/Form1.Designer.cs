@@ -35,7 +35,7 @@ namespace PegaseProAdministration
             this.label3 = new System.Windows.Forms.Label();
             this.textSharedFolderPath = new System.Windows.Forms.TextBox();
             this.label4 = new System.Windows.Forms.Label();
-            this.textAcqusitionFolderPath = new System.Windows.Forms.TextBox();
+            this.textAcquisitionFolderPath = new System.Windows.Forms.TextBox();
             this.cmdBriefcaseOpen = new System.Windows.Forms.Button();
             this.cmdOpenSharedFolder = new System.Windows.Forms.Button();
             this.cmdOpenAcquisitionFolder = new System.Windows.Forms.Button();
@@ -99,13 +99,13 @@ namespace PegaseProAdministration
             this.label4.TabIndex = 8;
             this.label4.Text = "Acquisition folder path";
             // 
-            // textAcqusitionFolderPath
+            // textAcquisitionFolderPath
             // 
-            this.textAcqusitionFolderPath.Location = new System.Drawing.Point(13, 144);
-            this.textAcqusitionFolderPath.Name = "textAcqusitionFolderPath";
-            this.textAcqusitionFolderPath.Size = new System.Drawing.Size(317, 20);
-            this.textAcqusitionFolderPath.TabIndex = 9;
-            this.textAcqusitionFolderPath.TabStop = false;
+            this.textAcquisitionFolderPath.Location = new System.Drawing.Point(13, 144);
+            this.textAcquisitionFolderPath.Name = "textAcquisitionFolderPath";
+            this.textAcquisitionFolderPath.Size = new System.Drawing.Size(317, 20);
+            this.textAcquisitionFolderPath.TabIndex = 9;
+            this.textAcquisitionFolderPath.TabStop = false;
             // 
             // cmdBriefcaseOpen
             // 
@@ -248,7 +248,7 @@ namespace PegaseProAdministration
             this.Controls.Add(this.cmdOpenAcquisitionFolder);
             this.Controls.Add(this.cmdOpenSharedFolder);
             this.Controls.Add(this.cmdBriefcaseOpen);
-            this.Controls.Add(this.textAcqusitionFolderPath);
+            this.Controls.Add(this.textAcquisitionFolderPath);
             this.Controls.Add(this.label4);
             this.Controls.Add(this.textSharedFolderPath);
             this.Controls.Add(this.label3);
@@ -272,7 +272,7 @@ namespace PegaseProAdministration
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.TextBox textSharedFolderPath;
         private System.Windows.Forms.Label label4;
-        private System.Windows.Forms.TextBox textAcqusitionFolderPath;
+        private System.Windows.Forms.TextBox textAcquisitionFolderPath;
         private System.Windows.Forms.Button cmdBriefcaseOpen;
         private System.Windows.Forms.Button cmdOpenSharedFolder;
         private System.Windows.Forms.Button cmdOpenAcquisitionFolder;

@@ -68,7 +68,7 @@ namespace PegaseProAdministration
                 // A missing key falls back to the personal folder for the briefcase and to the
                 // Pictures subfolder for acquisition.
                 textBriefcasePath.Text = ReadValue(PersonalFolder, "Path", "PEGASEBRIEFCASE", PersonalFolder);
-                textAcqusitionFolderPath.Text = ReadValue(PersonalFolder, "Path", "ACQUIREDIRECTORY", PictureFolder);
+                textAcquisitionFolderPath.Text = ReadValue(PersonalFolder, "Path", "ACQUIREDIRECTORY", PictureFolder);
             }
             catch (Exception ex)
             {
@@ -123,9 +123,9 @@ namespace PegaseProAdministration
             try
             {
                 // Creates the folder first so the shell has an existing path to open.
-                Directory.CreateDirectory(textAcqusitionFolderPath.Text);
+                Directory.CreateDirectory(textAcquisitionFolderPath.Text);
 
-                var processInfo = new ProcessStartInfo(textAcqusitionFolderPath.Text)
+                var processInfo = new ProcessStartInfo(textAcquisitionFolderPath.Text)
                 {
                     UseShellExecute = true,
                     Verb = "open"
@@ -197,7 +197,7 @@ namespace PegaseProAdministration
 
             try
             {
-                textAcqusitionFolderPath.Text = folderDialog.SelectedPath;
+                textAcquisitionFolderPath.Text = folderDialog.SelectedPath;
                 cmdSave.Enabled = true;
             }
             catch (Exception ex)
@@ -214,7 +214,7 @@ namespace PegaseProAdministration
                 // The path is stored in double quotes, for example C:\Img becomes "C:\Img".
                 // GetPrivateProfileString strips enclosing quotes when reading, so leading or
                 // trailing spaces survive.
-                WriteValue(PersonalFolder, "Path", "ACQUIREDIRECTORY", string.Format("{0}{1}{0}", '"', textAcqusitionFolderPath.Text));
+                WriteValue(PersonalFolder, "Path", "ACQUIREDIRECTORY", string.Format("{0}{1}{0}", '"', textAcquisitionFolderPath.Text));
 
                 // The shared path goes to the service only after a successful read at startup.
                 if (cmdModifySharedFolder.Enabled)

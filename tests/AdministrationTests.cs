@@ -96,9 +96,9 @@ namespace Tests
                 Assert.Equal(shared, sharedText.Text);
                 Assert.True(Member<Button>(form, "cmdModifySharedFolder").Enabled);
                 Assert.Equal(personalFolder, Member<TextBox>(form, "textBriefcasePath").Text);
-                Assert.Equal(Member<string>(null, "PictureFolder"), Member<TextBox>(form, "textAcqusitionFolderPath").Text);
+                Assert.Equal(Member<string>(null, "PictureFolder"), Member<TextBox>(form, "textAcquisitionFolderPath").Text);
 
-                Member<TextBox>(form, "textAcqusitionFolderPath").Text = acquisition;
+                Member<TextBox>(form, "textAcquisitionFolderPath").Text = acquisition;
                 sharedText.Text = changed;
                 Member<Button>(form, "cmdSave").PerformClick();
                 Assert.False(Member<Button>(form, "cmdSave").Enabled);
