@@ -274,8 +274,7 @@ namespace PegaseProAdministration
                     }
 
                     // Progress is reported only after a wait times out.
-                    var sdr = sender as BackgroundWorker;
-                    sdr?.ReportProgress(i);
+                    (sender as BackgroundWorker)?.ReportProgress(i);
                 }
 
                 // Still running after the last wait counts as cancelled, so RunWorkerCompleted leaves
