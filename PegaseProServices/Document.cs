@@ -19,15 +19,9 @@ namespace PegaseProServices
             // and a null one throws.
             set
             {
-                string nativeValue;
-                string nativeKey;
-                Dictionary<string, string>.Enumerator iter = value.GetEnumerator();
-                while (iter.MoveNext())
+                foreach (KeyValuePair<string, string> field in value)
                 {
-                    KeyValuePair<string, string> outerIter = iter.Current;
-                    nativeValue = outerIter.Value;
-                    nativeKey = outerIter.Key;
-                    SetField(nativeKey, nativeValue);
+                    SetField(field.Key, field.Value);
                 }
                 // Keeps this wrapper reachable until every SetField has returned, so finalization
                 // cannot release the native document mid-loop.
